@@ -80,7 +80,7 @@ public static class Program {
 				Console.WriteLine("commands: scene NAME, tap NAME, key Escape, wait SECONDS, ride UNITS, pref KEY [VALUE], send NAME METHOD, show NAME");
 				break;
 			}
-		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
+		} catch (Exception e) {
 			Console.WriteLine(e.Message);
 		}
 	}

@@ -39,8 +39,7 @@ public class GameTests {
 		Assert.Contains("open https://play.google.com/store/apps/developer?id=Beltavia", Run("tap moreappsButton"));
 		Assert.Contains("loaded BikeSelection", Run("tap bikeBtn"));
 		string play = Run("scene Main Menu", "tap playButton");
-		Assert.True(play.IndexOf("interstitial requested") < play.LastIndexOf("loaded Level1"));
-		Assert.DoesNotContain("loaded Level1", play.Substring(0, play.IndexOf("interstitial requested")));
+		Assert.Matches("interstitial requested\n(.*\n)*loaded Level1", play);
 	}
 
 	[Fact]
