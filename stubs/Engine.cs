@@ -38,10 +38,8 @@ namespace UnityEngine {
 				Console.WriteLine("no scene \"" + scene + "\"");
 				return;
 			}
-			foreach (GameObject o in objects.ToList()) {
-				o.live = false;
+			foreach (GameObject o in objects.ToList())
 				o.SendMessage("OnDestroy");
-			}
 			objects.Clear();
 			routines.Clear();
 			touching.Clear();
@@ -66,11 +64,11 @@ namespace UnityEngine {
 					}
 			foreach (GameObject o in active)
 				foreach (MonoBehaviour s in o.GetComponents<MonoBehaviour>())
-					if (s.started && o.live && o.activeSelf)
+					if (s.started && o.activeSelf)
 						Call(s, "Update");
 			Triggers();
 			foreach (Routine r in routines.ToList()) {
-				if (!r.owner.gameObject.live || r.frame == frame)
+				if (r.frame == frame)
 					continue;
 				if (r.www != null)
 					r.www.Wait();

@@ -27,7 +27,6 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool live = true;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; }
 		public readonly Transform transform;
