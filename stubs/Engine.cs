@@ -206,12 +206,14 @@ namespace UnityEngine {
 		public static void SetInt (string key, int value) { stored[key] = value; }
 		public static void SetFloat (string key, float value) { stored[key] = value; }
 		public static void SetString (string key, string value) { stored[key] = value; }
-		public static int GetInt (string key) { object v; return stored.TryGetValue(key, out v) && v is int ? (int)v : 0; }
-		public static float GetFloat (string key) { object v; return stored.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
-		public static string GetString (string key) { object v; return stored.TryGetValue(key, out v) && v is string ? (string)v : ""; }
+		public static int GetInt (string key) { return Read(key, 0); }
+		public static float GetFloat (string key) { return Read(key, 0f); }
+		public static string GetString (string key) { return Read(key, ""); }
 		public static void DeleteAll () { stored.Clear(); }
 		// For the host: what is stored under the key, or null.
-		public static object Stored (string key) { object v; return stored.TryGetValue(key, out v) ? v : null; }
+		public static object Stored (string key) { return Read<object>(key, null); }
+
+		static T Read<T> (string key, T unset) { object v; return stored.TryGetValue(key, out v) && v is T ? (T)v : unset; }
 	}
 
 	public static class Screen {

@@ -98,7 +98,7 @@ namespace UnityEngine {
 		public Quaternion rotation = Quaternion.identity;
 		public Transform parent;
 
-		public void Translate (float x, float y, float z) { position = position + new Vector3(x, y, z); }
+		public void Translate (float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Translate (Vector3 translation) { position = position + translation; }
 	}
 
