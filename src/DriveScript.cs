@@ -17,6 +17,7 @@ public class DriveScript : MonoBehaviour {
     private bool moveRight;
     private bool moveLeftRight = true;
 	private bool iebool = true;
+	private int direction;
 
 		
 		
@@ -40,7 +41,7 @@ public class DriveScript : MonoBehaviour {
 
 		if (moveLeft) {
 			// Records the direction for MoveLeftRight: 1 is left, 2 is right.
-			PlayerPrefs.SetInt("MoveLeft",1);
+			direction = 1;
 			// Sideways motion pauses while the bike is ahead along z.
 			if (bike.transform.position.z>transform.position.z) {
 				transform.Translate(0,0,0);
@@ -48,7 +49,7 @@ public class DriveScript : MonoBehaviour {
 				transform.Translate(-5*Time.deltaTime,0,0);
 			}
 		} else if (moveRight) {
-			PlayerPrefs.SetInt("MoveLeft",2);
+			direction = 2;
 			if (bike.transform.position.z>transform.position.z) {
 				transform.Translate(0,0,0);
 			} else {
@@ -101,22 +102,22 @@ public class DriveScript : MonoBehaviour {
 			rightIndicator.transform.animation.Stop();
 
 			timer = Random.Range(5,12);
-			if (PlayerPrefs.GetInt("MoveLeft")==1) {
+			if (direction==1) {
 				PlayerPrefs.SetInt("Move",1);
 
 
 				// Snaps to the lane centre unless x is already within 91..92.
 				if ((transform.position.x<91) || (transform.position.x>92)) {
-						transform.position = new Vector3(91.31393f,0,0);
+						transform.position = new Vector3(91.31393f,transform.position.y,transform.position.z);
 				}
 	
-			} else if (PlayerPrefs.GetInt("MoveLeft")==2) {
+			} else if (direction==2) {
 				PlayerPrefs.SetInt("Move",2);
 
 
 
 					if ((transform.position.x<113) || (transform.position.x>114)) {
-						transform.position = new Vector3(113.8849f,0,0);
+						transform.position = new Vector3(113.8849f,transform.position.y,transform.position.z);
 					}
 
 			}

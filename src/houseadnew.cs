@@ -41,6 +41,7 @@ public class houseadnew : MonoBehaviour
 		
 		// Fields are separated by "-vg-". Index 1 holds the click URL and index 2 the image URL.
 		string[] arr = www.text.Split(new string[]{"-vg-"},System.StringSplitOptions.None);
+		if (arr.Length < 3) yield break;
 		
 		bannerurl = arr[1].ToString();
 

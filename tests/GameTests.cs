@@ -143,6 +143,18 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void TrafficSnapsOnlyItsXToItsOwnLane () {
+		// The bike ahead stops the move short.
+		Run("scene Level1", "ride 600", "wait 4.6");
+		Assert.Equal(new[] { 91.31393f, 0f }, new[] { At("traffic(Clone)").x, At("traffic(Clone)").y });
+		Assert.InRange(At("traffic(Clone)").z, 600f, 610f);
+		// A second car moves left while the first ends its move right.
+		UnityEngine.Random.seed = 8;
+		Run("scene Level1", "wait 14", "send TrafficController trafficeGenerat", "wait 13");
+		Assert.InRange(At("traffic(Clone)").x, 113f, 114f);
+	}
+
+	[Fact]
 	public void TrafficCarLeavesItsLaneAndStopsAtTheEdge () {
 		UnityEngine.Random.seed = 1;
 		Run("scene Level1", "wait 3");
