@@ -16,7 +16,7 @@ public class DriveScript : MonoBehaviour {
     private bool moveLeft;
     private bool moveRight;
     private bool moveLeftRight = true;
-	private bool iebool = true;
+	private bool nextMoveLeft = true;
 	private int direction;
 
 		
@@ -75,13 +75,13 @@ public class DriveScript : MonoBehaviour {
 		if (moveLeftRight) {
 			timer =4.5f;
 			moveLeftRight = false;
-			if (iebool) {
+			if (nextMoveLeft) {
 
 
 			   leftIndicator.transform.animation.Play();
 			   rightIndicator.transform.animation.Stop();
 
-			   iebool = false;
+			   nextMoveLeft = false;
 			   moveLeft = true;
 			   moveRight = false;
 
@@ -92,7 +92,7 @@ public class DriveScript : MonoBehaviour {
                rightIndicator.transform.animation.Play();
 			   leftIndicator.transform.animation.Stop();
 
-			   iebool =true;
+			   nextMoveLeft =true;
 			   moveLeft = false;
 			   moveRight = true; 
 			}
