@@ -43,10 +43,10 @@ public class houseadnew : MonoBehaviour
 		string[] arr = www.text.Split(new string[]{"-vg-"},System.StringSplitOptions.None);
 		if (arr.Length < 3) yield break;
 		
-		bannerurl = arr[1].ToString();
+		bannerurl = arr[1];
 
 		
-		www = new WWW(arr[2].ToString());
+		www = new WWW(arr[2]);
 		// LoadImageIntoTexture replaces this 300x250 placeholder with the downloaded image's size.
 		bannerimg = new Texture2D (300, 250, TextureFormat.RGB24, false);
 		
@@ -56,13 +56,11 @@ public class houseadnew : MonoBehaviour
 		www.LoadImageIntoTexture(bannerimg);
 		
 		print("start "+Screen.width);
-		float ratioscale = 1;
 	
 		newObjectWidth = bwidth;
 		newObjectHeight =bheight;
 		
 		
-		Vector3 scale = new Vector3(Screen.width/800,Screen.height/600,1);
 		
 		
 		loadedinfo = true;
